@@ -29,7 +29,7 @@ public static class RoofBolterDbContextModelCreatingExtensions
         {
             b.ToTable(RoofBolterDbProperties.DbTablePrefix + "RoofBolterRecords", RoofBolterDbProperties.DbSchema);
             b.ConfigureByConvention(); //auto configure for the base class props
-
+            b.HasMany(x => x.TestData).WithOne().HasForeignKey(x => x.RecordId);
         });
 
         builder.Entity<RoofBolterTestData>(b =>

@@ -1,0 +1,8 @@
+using System;
+using Volo.Abp.Domain.Entities;
+
+namespace Zalvotia.Ics.RoofBolter.Records;
+
+public class RoofBolterPhoto : Entity<Guid>
+{
+}
