@@ -54,7 +54,7 @@ public class RoofBolterRecordRepository : EfCoreRepository<IRoofBolterDbContext,
     public virtual async Task<RoofBolterRecord> GetBySerialNoAsync(string serialNo)
     {
         // Matches the serial number exactly; a null serialNo compares against null in the query.
-        var queryable = (await GetQueryableAsync()).Where(_ => _.SerialNo == serialNo);
+        var queryable = (await GetQueryableAsync()).Where(x => x.SerialNo == serialNo);
         // Gives null when nothing matches; if several records share the number, which one returns
         // is not fixed.
         return await AsyncExecuter.FirstOrDefaultAsync(queryable);
