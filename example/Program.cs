@@ -20,7 +20,8 @@ public static class Program
         {
             await scope.ServiceProvider.GetRequiredService<RoofBolterDbContext>().Database.EnsureCreatedAsync();
             var record = new RoofBolterRecord { SerialNo = args[0] };
-            for (var i = 0; i < int.Parse(args[1]); i++)
+            var rowCount = int.Parse(args[1]);
+            for (var i = 0; i < rowCount; i++)
             {
                 record.TestData.Add(new RoofBolterTestData());
             }
